@@ -15,8 +15,8 @@ public class HandRotating : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // With the default threshold of 98, a reversal happens on about 90% of frames.
-        if(Random.Range(0f, 1000f) > ChanceToFlip)
+        // With the default threshold of 98, a reversal happens on about 2% of frames.
+        if(Random.Range(0f, 100f) > ChanceToFlip)
         {
             Flipper = -Flipper;
             Speed = Random.Range(1f, MaxSpeed);
