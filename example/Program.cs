@@ -33,7 +33,6 @@ public static class Program
         var words = line.Trim().Split(' ', 2);
         string name = words.Length > 1 ? words[1].Trim() : null;
         var key = name?.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        int frames = -1;
         switch (words[0])
         {
             case "press" when name != null && buttons.TryGetValue(name, out var button):
@@ -44,13 +43,13 @@ public static class Program
             case "click" when GameObject.Find(name) is GameObject target:
                 Engine.Click(target);
                 return "";
-            case "hold" when key?.Length == 2 && key[0] is "left" or "right" or "up" or "down" && int.TryParse(key[1], out frames):
+            case "hold" when key?.Length == 2 && key[0] is "left" or "right" or "up" or "down" && int.TryParse(key[1], out var frames):
                 Engine.Hold(key[0], true);
                 Frames(frames);
                 Engine.Hold(key[0], false);
                 return "";
-            case "wait" when int.TryParse(name, out frames):
-                Frames(frames);
+            case "wait" when int.TryParse(name, out var waited):
+                Frames(waited);
                 return "";
             case "show" when name == null:
                 return Summary() + string.Concat(Engine.Live.Where(g => g.tag != "Microbes").Select(Describe));
@@ -77,8 +76,8 @@ public static class Program
     static string Describe(GameObject g)
     {
         var t = g.transform;
-        string value = g.GetComponent<Text>()?.text ?? g.GetComponent<Slider>()?.value.ToString("0.##", null) ?? "";
-        return FormattableString.Invariant($"{g.name} at ({t.position.x:0.##}, {t.position.y:0.##}, {t.position.z:0.##}) rotation {t.eulerAngles.z:0.#} scale {t.localScale.x:0.###} {value}").TrimEnd() + "\n";
+        object value = (object)g.GetComponent<Text>()?.text ?? g.GetComponent<Slider>()?.value;
+        return FormattableString.Invariant($"{g.name} at ({t.position.x:0.##}, {t.position.y:0.##}, {t.position.z:0.##}) rotation {t.eulerAngles.z:0.#} scale {t.localScale.x:0.###} {value:0.##}").TrimEnd() + "\n";
     }
 
     static T Make<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();

@@ -108,9 +108,9 @@ namespace UnityEngine
         // Moves along the object's own axes, turned by its z rotation.
         public void Translate(Vector3 translation)
         {
-            double a = eulerAngles.z * Math.PI / 180;
-            localPosition += new Vector3((float)(translation.x * Math.Cos(a) - translation.y * Math.Sin(a)),
-                (float)(translation.x * Math.Sin(a) + translation.y * Math.Cos(a)), translation.z);
+            double a = eulerAngles.z * Math.PI / 180, cos = Math.Cos(a), sin = Math.Sin(a);
+            localPosition += new Vector3((float)(translation.x * cos - translation.y * sin),
+                (float)(translation.x * sin + translation.y * cos), translation.z);
         }
 
         public void Rotate(Vector3 eulers) => eulerAngles.z = ((eulerAngles.z + eulers.z) % 360 + 360) % 360;
