@@ -49,6 +49,8 @@ public class AddToBestiary : MonoBehaviour
 
     public void OnMouseDown()
     {
+        // A microbe whose card is sliding has its sprite blanked, and takes no more clicks.
+        if (this.gameObject.GetComponent<SpriteRenderer>().sprite == null) return;
 
         // MicrobeNum indexes the shared unlock array, so it must lie between 0 and 38.
         if (Bestiary.BestiaryValues[microbeDetails.MicrobeNum] == true)

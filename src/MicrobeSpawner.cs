@@ -12,7 +12,7 @@ public class MicrobeSpawner : MonoBehaviour
 
     private void Start()
     {
-        // On start it uses zoom level 1, spawning within ±42 by ±24.
+        // On start it uses the current zoom level, 1 on the first load, spawning within ±42 by ±24.
         Zoom(42, 24, 1000);
     }
     public void Zoom(float x, float y, int toSpawn)

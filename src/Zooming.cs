@@ -14,13 +14,14 @@ public class Zooming : MonoBehaviour
     public Slider ZoomBar;
     public float Speed = 1;
     private Text ScoreText;
+    private bool Transitioning;
 
     // Start is called before the first frame update
     public void Start()
     {
         ScoreText = GameObject.Find("ScorePoints").GetComponent<Text>();
-        // Matches level 1, since the slider shows the level multiplied by 0.2.
-        ZoomBar.value = 0.2f;
+        // The level carries over between scene loads, and the slider shows it multiplied by 0.2.
+        ZoomBar.value = ZoomLevel * 0.2f;
     }
     /* Functions used to zoom in and out pertect for UI Sliders and Buttons
      ZoomIn and ZoomOut Zoom a bit at a time checking if it is within boundaries.
@@ -29,6 +30,8 @@ public class Zooming : MonoBehaviour
      SpinnersTo is used to stop the spinners from moving while microbes go away. */
     public void ZoomIn()
     {
+        // A press while a transition runs is ignored, so only one transition runs at a time.
+        if (Transitioning) return;
         // Unlock new levels if enough points
         int points = int.Parse(ScoreText.text);
         // Because && binds tighter than ||, the ZoomLevel < 5 check applies only to the level 1
@@ -48,6 +51,7 @@ public class Zooming : MonoBehaviour
 
     public void ZoomOut()
     {
+        if (Transitioning) return;
         if(ZoomLevel > 1)
         {
             ZoomLevel -= 1;
@@ -94,6 +98,7 @@ public class Zooming : MonoBehaviour
     IEnumerator GrowOrShrink(GameObject MicrobeSpawner, float BigScale, float LittleScale, float boundaryX, float boundaryY, int NumOfMicrobes)
     {
          SpinnersTo(true);
+        Transitioning = true;
         float ElapsedTime = 0;
         while (ElapsedTime < 5)
         {
@@ -117,5 +122,6 @@ public class Zooming : MonoBehaviour
             yield return new WaitForEndOfFrame();
         }
         SpinnersTo(false);
+        Transitioning = false;
     }
 }

@@ -53,6 +53,8 @@ public class GameTests
             new[] { "Species", "Size", "Host", "Rarity", "Fact" }.Select(Text));
         Program.Run("wait 60");
         Assert.InRange(At("Card").y, 40f, 47f);
+        Program.Run("click " + microbe.name);
+        Assert.Equal((10 + n).ToString(), Text("ScorePoints"));
         Program.Run("wait 230");
         Assert.Contains(microbe, Engine.Live);
         Program.Run("wait 80");
@@ -75,6 +77,7 @@ public class GameTests
     public void ZoomingInSpinsGrowsAndRespawnsTheNextLevel()
     {
         Start();
+        Program.Run("press ZoomIn");
         Program.Run("press ZoomIn");
         Assert.Equal(2, Zooming.ZoomLevel);
         Assert.Equal(0.4f, Slider(), 3);
@@ -187,15 +190,18 @@ public class GameTests
         Assert.Equal("Game", SceneManager.GetActiveScene().name);
         Assert.True(Bestiary.BestiaryValues[n]);
         Assert.Equal(2, Zooming.ZoomLevel);
+        Assert.Equal(0.4f, Slider(), 3);
         Assert.All(Microbes(), m => Assert.InRange(Num(m), 21, 28));
     }
 
     [Fact]
-    public void CloseMovesTheCard()
+    public void CloseHidesTheCard()
     {
         Start();
+        Program.Run("click " + Microbes()[0].name);
+        Program.Run("wait 60");
         Program.Run("press Close");
-        Assert.Equal((-60, 47), XY("Card"));
+        Assert.Equal((-60, -370), XY("Card"));
     }
 
     [Fact]
