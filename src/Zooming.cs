@@ -83,12 +83,12 @@ public class Zooming : MonoBehaviour
     /// Sets the HandRotating flag on every object tagged "Spinners", which switches them to the
     /// fast fixed spin.
     /// </summary>
-    void SpinnersTo(bool TF)
+    void SpinnersTo(bool CanSpin)
     {
         GameObject[] GameObjects = GameObject.FindGameObjectsWithTag("Spinners");
         foreach (GameObject hand in GameObjects)
         {
-            hand.GetComponent<HandRotating>().CanSpin = TF;
+            hand.GetComponent<HandRotating>().CanSpin = CanSpin;
         }
     }
     /// <summary>
