@@ -9,13 +9,11 @@ public class GenerateMicrobeGrid : MonoBehaviour
 
     private void Start()
     {
-        bool[] BestiaryValues = Bestiary.BestiaryValues;
-
         int i = 0;
         float posx = 0;
         float PosY = 5.5f;
 
-        foreach (bool value in BestiaryValues)
+        foreach (bool value in Bestiary.BestiaryValues)
         {
             // Columns sit at x = -7.2, -4.7 and -2.2; every third index starts a row 2 units
             // lower, beginning at y = 3.5.
