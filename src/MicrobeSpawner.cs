@@ -43,7 +43,7 @@ public class MicrobeSpawner : MonoBehaviour
         for (int i = 0; i <= UnityEngine.Random.Range(toSpawn*5/8, toSpawn); i++)
         {
             // Adding 1 to max is needed because Random.Range with ints excludes the upper bound.
-            GameObject microbe = Microbes[(UnityEngine.Random.Range(min, max + 1))];
+            GameObject microbe = Microbes[UnityEngine.Random.Range(min, max + 1)];
             float x1 = UnityEngine.Random.Range(-x, x);
             float y1 = UnityEngine.Random.Range(-y, y);
             Instantiate(microbe, new Vector3(x1, y1, 0), Quaternion.identity, gameObject.transform);
